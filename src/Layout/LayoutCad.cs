@@ -2,36 +2,10 @@ using System;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using AppCmn.JobManager;
-using AppCmn.JobManager.Cls;
-using AppCmn.RoadManager;
-using AppCmn.RoadManager.Cls;
-using AppUnit.Common.Printer;
-using AppUnit.DataCenter.DataSetMaster;
-using AppUnit.DataCenter.DataSetRoad;
-using AppUnit.DataOperation.ImportData;
-using AppUnit.Printer;
-using AppUnit.Printer.Office;
-using Base.Cad;
-using Base.Common;
-using Base.DBManager;
-using Base.DBManager.DataSetJob;
-using Base.DBManager.DataSetRoad;
-using Base.DBManager.DataSetRoad.DataSetRoadTableAdapters;
-using Base.DBManager.DataSetShared;
-using Base.SharedData.SharedDatabase;
-using Base.SharedData.SharedPoint;
-using Base.SharedData.SharedRoad;
-using Base.SharedData.SharedXSection;
-using Base.SharedData.SharedXSection.XSectionElement;
-using Mobile.Base.UIParts;
 using ObveDex.Mobile.App.Properties;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataOperation;
-using ObveDex.Mobile.DataOperation.Export;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.DBManager.DB;
 
 namespace ObveDex.Mobile.App {
     #region 構造体

@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using ObveDex.Mobile.Common;
-using ObveDex.Mobile.DataOperation;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App

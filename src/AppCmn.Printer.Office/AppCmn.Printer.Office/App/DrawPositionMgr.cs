@@ -232,7 +232,7 @@ namespace ObveDex.Mobile.App
             {
                 case ListType.MainList:
                     return m_MainHeaderList;
-                case ListType.IntermediatePntList:
+                case ListType.AddInfoList:
                 default:
                     return m_AddInfoHeaderList;
             }

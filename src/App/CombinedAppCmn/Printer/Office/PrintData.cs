@@ -714,7 +714,7 @@ namespace ObveDex.Mobile.App
             StringAlignment alignmentStyle = m_DrawPositionMgr.GetAlignmentStyle_ParagraphStyle((CenterLineInputListItem)HeaderItem);
             DrawString(e, str, m_ListFont, alignmentStyle, Brushes.Black, drawDataPos);
 
-            if (HeaderItem == (int)CenterLineInputListItem.PtName)
+            if (HeaderItem == (int)CenterLineInputListItem.ElementType)
             {
                 return;
             }

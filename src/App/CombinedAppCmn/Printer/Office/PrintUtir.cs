@@ -482,7 +482,7 @@ namespace ObveDex.Mobile.App
 
             Point topLeft = new Point();
             Point bottomRight = new Point();
-            if (type == UpdateRectngleType.NormalDraw)
+            if (type == UpdateRectngleType.Initialize)
             {
                 if (CurrentScale >= OriginalScaleList[this.PreviewCurrentPageNum])
                 {

@@ -95,7 +95,7 @@ namespace ObveDex.Mobile.App
             // 
             // comboBox_Scale
             // 
-            this.comboBox_Scale.Data = 2D;
+            this.comboBox_Scale.Data = 2;
             this.comboBox_Scale.DropDownStyleEx = System.Windows.Forms.ComboBoxStyle.DropDown;
             this.comboBox_Scale.Font = new System.Drawing.Font("MS UI Gothic", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(128)));
             this.comboBox_Scale.JobDepend = true;

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.UIParts;
-using ObveDex.Mobile.App.JobManager;
-using ObveDex.Mobile.App.Printer;
-using ObveDex.Mobile.App.Printer.PrintData;
 
 namespace ObveDex.Mobile.App
 {

@@ -5,17 +5,11 @@ using System.Windows.Forms;
 
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
-using ObveDex.Mobile.CommonDB.Market;
-using ObveDex.Mobile.CommonDB.RnWTblManager;
-using ObveDex.Mobile.DataCenter;
 using ObveDex.Mobile.DBManager;
-using ObveDex.Mobile.EnumData;
-using ObveDex.Mobile.SharedData;
 using ObveDex.Mobile.UIParts;
 
 namespace ObveDex.Mobile.App
 {
-    using EnumDefine = ObveDex.Mobile.EnumData.EnumDefine;
 
     /// <summary>
     /// 印刷時の縮尺設定ダイアログ
