@@ -26,8 +26,9 @@ namespace ObveDex.Mobile.UIParts
 
         public BaseFormNextPrev()
         {
-            panel_Top = new Panel();
-            panel_Bottom = new Panel();
+            // 上下の帯 (派生画面のデザイナが位置と大きさを決める)
+            panel_Top = new Panel { Size = Size.Empty };
+            panel_Bottom = new Panel { Size = Size.Empty };
             panel_Button = new FlowLayoutPanel();
             panel_ButtonOK = new FlowLayoutPanel { FlowDirection = FlowDirection.RightToLeft };
             button_First = CreateButton(panel_Button, false);

@@ -74,6 +74,13 @@ namespace ObveDex.Mobile.UIParts
             }
         }
 
+        /// <summary>フォーカスを失ったら入力を範囲内の値に直す</summary>
+        protected override void OnLostFocus(EventArgs e)
+        {
+            Data = Data;
+            base.OnLostFocus(e);
+        }
+
         private int Clamp(int value)
         {
             return (int)Math.Max(Min, Math.Min(Max, value));

@@ -12,6 +12,7 @@ namespace ObveDex.Mobile.App
         private const int InitialZoomPer = 30;
 
         private PrintData m_data;
+        private bool m_Printing = false;
 
         protected ComboBoxString ComboBox_PrintItem;
         protected RadioButton radioBtnPortrait;
@@ -101,6 +102,24 @@ namespace ObveDex.Mobile.App
             m_data.CreatedPageNum = 0;
         }
 
+        // Mono のプレビューは用紙の向きを見ないため、横向きのプレビューでは用紙の縦横を入れ替えて渡す
+        private void printDocument_QueryPageSettings(object sender, QueryPageSettingsEventArgs e)
+        {
+            if (!m_Printing && e.PageSettings.Landscape && Type.GetType("Mono.Runtime") != null) {
+                PageSettings settings = (PageSettings)e.PageSettings.Clone();
+                settings.PaperSize = new PaperSize(settings.PaperSize.PaperName, settings.PaperSize.Height, settings.PaperSize.Width);
+                e.PageSettings = settings;
+            }
+        }
+
+        // 描画（プレビュー・印刷）の終了：進捗ダイアログが隠した部分を描き直す
+        private void printDocument_EndPrint(object sender, PrintEventArgs e)
+        {
+            if (IsHandleCreated) {
+                BeginInvoke((Action)(() => Invalidate(true)));
+            }
+        }
+
         // 前のページ
         private void buttonPrev_Click(object sender, EventArgs e)
         {
@@ -137,7 +156,13 @@ namespace ObveDex.Mobile.App
                 printDocument.PrinterSettings.PrinterName = PrinterSettings.InstalledPrinters[m_data.PrinterNum];
                 printDocument.DocumentName = m_data.DocumentName;
                 printDocument.PrintController = new StandardPrintController();
-                printDocument.Print();
+                m_Printing = true;
+                try {
+                    printDocument.Print();
+                }
+                finally {
+                    m_Printing = false;
+                }
                 CloseOK();
             }
             catch (Exception error) {
@@ -267,6 +292,8 @@ namespace ObveDex.Mobile.App
             // printDocument
             // 
             this.printDocument.BeginPrint += new PrintEventHandler(this.printDocument_BeginPrint);
+            this.printDocument.EndPrint += new PrintEventHandler(this.printDocument_EndPrint);
+            this.printDocument.QueryPageSettings += new QueryPageSettingsEventHandler(this.printDocument_QueryPageSettings);
             // 
             // BasePrintForm
             // 
