@@ -49,7 +49,7 @@ namespace ObveDex.Mobile.App
             Text = "詳細設定";
             ClientSize = new Size(300, 400);
             m_PointList = new CheckedListBox { Name = "PointList", CheckOnClick = true, Dock = DockStyle.Fill };
-            var ok = new Button { Name = "buttonOK", Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+            var ok = new Button { Name = "button_OK", Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
             ok.Click += (s, e) => ListAll = CheckedPoints();
             var cancel = new Button { Text = "キャンセル", DialogResult = DialogResult.Cancel, Dock = DockStyle.Bottom };
             Controls.Add(m_PointList);
