@@ -149,12 +149,10 @@ namespace ObveDex.Mobile.App
             LabalZoomPer.Text = trackBar.Value.ToString() + "%";
         }
 
-        // OK：PrinterNum のプリンタに印刷して閉じる
+        // OK：印刷して閉じる（プリンタ・文書名・用紙の向きは UpdatePrintDocument で設定済み）
         private void BasePrintForm_ButtonOKClick(object sender, EventArgs e)
         {
             try {
-                printDocument.PrinterSettings.PrinterName = PrinterSettings.InstalledPrinters[m_data.PrinterNum];
-                printDocument.DocumentName = m_data.DocumentName;
                 printDocument.PrintController = new StandardPrintController();
                 m_Printing = true;
                 try {
