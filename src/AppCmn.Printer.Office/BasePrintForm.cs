@@ -55,7 +55,7 @@ namespace ObveDex.Mobile.App
             }
         }
 
-        // ページ番号・前後ボタン・倍率の表示を更新する
+        // ページ番号・前後ボタンの表示を更新する
         protected void UpdateControl()
         {
             if (m_data == null) {
@@ -69,7 +69,6 @@ namespace ObveDex.Mobile.App
             LabalPageNumber.Text = (m_data.PreviewCurrentPageNum + 1).ToString() + "/" + total.ToString();
             buttonPrev.Enabled = m_data.PreviewCurrentPageNum > 0;
             buttonNext.Enabled = m_data.PreviewCurrentPageNum < total - 1;
-            LabalZoomPer.Text = trackBar.Value.ToString() + "%";
         }
 
         // PrintData.PrintPageを呼ぶ
