@@ -237,37 +237,56 @@ namespace ObveDex.Mobile.App.Tests
         [Fact]
         public void Ok_PrintsTheDocumentOnTheDefaultPrinter()
         {
+            string text = PdfText(PrintWithOK(2), "-");
+
+            Assert.Contains("VIP2", text);
+            Assert.Contains(Resources.ProfileList, text);
+            Assert.Contains("後方勾配", text);
+            Assert.Contains("0.821", text);
+        }
+
+        [Fact]
+        public void Ok_PrintsEveryPageAtTheScaleOfTheFirst()
+        {
+            string words = PdfText(PrintWithOK(0), "-bbox -");
+
+            var heads = Regex.Matches(words, "<word xMin=\"([\\d.]+)\" yMin=\"([\\d.]+)\"[^>]*>市道サンプル線<").Cast<Match>()
+                .Select(m => m.Groups[1].Value + "," + m.Groups[2].Value).ToList();
+            Assert.Equal(2, heads.Count);
+            Assert.Equal(heads[0], heads[1]);
+        }
+
+        // メニュー menu の印刷画面で OK を押し、既定のプリンタ (CUPS-PDF) が書いた PDF を返す
+        private static string PrintWithOK(int menu)
+        {
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
-            DateTime start = DateTime.Now.AddSeconds(-1);
+            var before = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0];
             DataCenter dc = TestJob.Open();
             var inst = new AppInstanceData { DataCenter = dc, PrinterNum = Program.GetDefaultPrinterNum() };
             DialogResult result;
             using (DialogWatcher.For<BasePrintForm>(TestJob.ClickOK))
             {
-                result = new Printer().AppMenu[2].ExecFunc(inst);
+                result = new Printer().AppMenu[menu].ExecFunc(inst);
             }
 
             Assert.Equal(DialogResult.OK, result);
-            string text = null;
-            for (int wait = 0; wait < 60 && text == null; wait++)
+            for (int wait = 0; wait < 60; wait++)
             {
                 Thread.Sleep(1000);
                 string pdf = Directory.Exists(folder)
-                    ? Directory.GetFiles(folder, "*.pdf").FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
+                    ? Directory.GetFiles(folder, "*.pdf").Except(before).FirstOrDefault() : null;
                 if (pdf != null)
                 {
                     Thread.Sleep(1000);
-                    text = PdfText(pdf);
+                    return pdf;
                 }
             }
-            Assert.NotNull(text);
-            Assert.Contains("VIP2", text);
-            Assert.Contains(Resources.ProfileList, text);
+            throw new TimeoutException("no PDF in " + folder);
         }
 
-        private static string PdfText(string pdf)
+        private static string PdfText(string pdf, string output)
         {
-            var info = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true };
+            var info = new ProcessStartInfo("pdftotext", "\"" + pdf + "\" " + output) { UseShellExecute = false, RedirectStandardOutput = true };
             using (Process process = Process.Start(info))
             {
                 string text = process.StandardOutput.ReadToEnd();

@@ -152,7 +152,7 @@ namespace ObveDex.Mobile.App
         private void BasePrintForm_ButtonOKClick(object sender, EventArgs e)
         {
             try {
-                printDocument.PrintController = new StandardPrintController();
+                printDocument.PrintController = Type.GetType("Mono.Runtime") != null ? new MonoPrintController() : new StandardPrintController();
                 m_Printing = true;
                 try {
                     printDocument.Print();
@@ -164,6 +164,19 @@ namespace ObveDex.Mobile.App
             }
             catch (Exception error) {
                 ExceptionMessage.Show(error);
+            }
+        }
+
+        // Mono のプリンタでは文字だけがポイント単位で置かれるため、ページの単位をポイントにして 1/100 インチの座標を合わせる（Graphics は全ページで同じもの）
+        private class MonoPrintController : StandardPrintController
+        {
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                Graphics g = base.OnStartPage(document, e);
+                g.PageUnit = GraphicsUnit.Point;
+                g.ResetTransform();
+                g.ScaleTransform(0.72f, 0.72f);
+                return g;
             }
         }
 
