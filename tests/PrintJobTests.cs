@@ -214,10 +214,12 @@ namespace ObveDex.Mobile.App.Tests
         {
             PrinterPrmIO.PrintCoord = 1;
             PrintData data = TestJob.Prepare(PrintType.Coord);
+            System.Drawing.Image replaced = null;
             using (var form = new PrintFormCoord(data))
             using (var dialogs = DialogWatcher.For<MapScaleForm>(dialog =>
             {
                 var scale = TestJob.Field<ComboBoxInt>(dialog, "comboBox_Scale");
+                replaced = TestJob.Field<PictureBox>(dialog, "picBoxPrintArea").Image;
                 scale.Text = "1000";
                 TestJob.Invoke(dialog, "comboBox_Scale_LostFocus", scale, EventArgs.Empty);
                 TestJob.ClickOK(dialog);
@@ -225,12 +227,15 @@ namespace ObveDex.Mobile.App.Tests
             {
                 int original = data.MapScaleList[0];
                 Assert.True(original > 1000);
+                System.Drawing.Bitmap printed = data.m_bitmapList[0];
                 TestJob.Invoke(form, "button_Third_Click", form, EventArgs.Empty);
                 var pages = TestJob.Render(form, data);
 
                 Assert.Empty(dialogs.Messages);
                 Assert.Equal("1/1000", pages.Single()[3]);
                 Assert.Equal(1000, data.UserScale);
+                Assert.Throws<ArgumentException>(() => replaced.Width);
+                Assert.Throws<ArgumentException>(() => printed.Width);
             }
         }
 

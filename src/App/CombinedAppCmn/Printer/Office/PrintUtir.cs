@@ -21,6 +21,10 @@ namespace ObveDex.Mobile.App
             {
                 return;
             }
+            foreach (Bitmap bitmap in m_bitmapList)
+            {
+                bitmap.Dispose();
+            }
             m_bitmapList.Clear();
             MapScaleList.Clear();
 
@@ -374,6 +378,10 @@ namespace ObveDex.Mobile.App
             }
             else
             {
+                if (m_ScaleSettingBitmap != null)
+                {
+                    m_ScaleSettingBitmap.Dispose();
+                }
                 m_ScaleSettingBitmap = new Bitmap(ctrl.Size.Width, ctrl.Size.Height);
                 CurrentBitmap = m_ScaleSettingBitmap;
             }

@@ -465,7 +465,13 @@ namespace ObveDex.Mobile.App
             bs.Dispose();
             g.Dispose();
 
+            //前の画像は破棄する
+            Image oldImage = picBoxPrintArea.Image;
             picBoxPrintArea.Image = image;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
         }
         #endregion Private Methods
     }
