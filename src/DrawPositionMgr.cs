@@ -176,7 +176,7 @@ namespace ObveDex.Mobile.App
         private const int ListTxtMargin = 2;
         // 改ページ時も行との間隔は19
         private const int MarginListY = 19;
-        private const int HeaderTxtMagrin = 20;
+        private const int HeaderTxtMargin = 20;
         private const int DrawStartPntPosX = 250;
         private const int DrawHeaderItemPosX = 400;
         private const int DrawItemValuePosX = 600;
@@ -185,7 +185,7 @@ namespace ObveDex.Mobile.App
 
 
         #region "座標値"
-        private const int MaxTileWidth = 600;
+        private const int MaxTitleWidth = 600;
         private const int RectangleFillMargin = 1;
         private const float MapScalingPortrait = 0.9F;
         private const float MapScalingLandScape = 0.85F;
@@ -212,11 +212,11 @@ namespace ObveDex.Mobile.App
         }
         internal Point GetDrawCenterPos_Title(int index)
         {
-            return new Point(this.Pos_1stTitle.X, this.Pos_1stTitle.Y + DrawPositionMgr.HeaderTxtMagrin * index);
+            return new Point(this.Pos_1stTitle.X, this.Pos_1stTitle.Y + DrawPositionMgr.HeaderTxtMargin * index);
         }
-        internal int GetMaxWidh_Title()
+        internal int GetMaxWidth_Title()
         {
-            return DrawPositionMgr.MaxTileWidth;
+            return DrawPositionMgr.MaxTitleWidth;
         }
         internal int GetWhiteRectangleMargin()
         {
@@ -347,11 +347,11 @@ namespace ObveDex.Mobile.App
         {
 
             // 表紙の日本語文字列はRIGHTで短縮するため、これに合わせる
-            int MaxWidth = GetMaxWidh_Title();
+            int MaxWidth = GetMaxWidth_Title();
             string str2 = strTableMgr.GetShortString(e, str, font, MaxWidth, shortStrExt.Right);
             int getTxtX = (int)strTableMgr.MeasureString(e, str2, font).Width;
-            int pos1stTilileTitleX = GetDrawCenterPos_Title(0).X;
-            int headerX = pos1stTilileTitleX - getTxtX / 2;
+            int pos1stTitleX = GetDrawCenterPos_Title(0).X;
+            int headerX = pos1stTitleX - getTxtX / 2;
 
             return headerX;
 
@@ -601,12 +601,12 @@ namespace ObveDex.Mobile.App
         }
         private void InitHeaderPosInfo(PrintData data)
         {
-            HeaderItemInfo[] obj = null;
+            HeaderItemInfo[] headerList = null;
             switch (data.PrintTypeKind)
             {
                 case PrintTypeKind.Coordinate_List:
                     {
-                        obj = new HeaderItemInfo[]
+                        headerList = new HeaderItemInfo[]
                         {
                             new HeaderItemInfo()
                             {
@@ -662,7 +662,7 @@ namespace ObveDex.Mobile.App
                     break;
                 case PrintTypeKind.CenterLine_IntermediatePntList:
                     {
-                        obj = new HeaderItemInfo[]
+                        headerList = new HeaderItemInfo[]
                         {
                             new HeaderItemInfo()
                             {
@@ -718,7 +718,7 @@ namespace ObveDex.Mobile.App
                     break;
                 case PrintTypeKind.Profile_List:
                     {
-                        obj = new HeaderItemInfo[]
+                        headerList = new HeaderItemInfo[]
                         {
                             new HeaderItemInfo()
                             {
@@ -788,7 +788,7 @@ namespace ObveDex.Mobile.App
                     break;
                 case PrintTypeKind.XSection_AllDataList:
                     {
-                        obj = new HeaderItemInfo[]
+                        headerList = new HeaderItemInfo[]
                         {
                             new HeaderItemInfo()
                             {
@@ -823,7 +823,7 @@ namespace ObveDex.Mobile.App
                     break;
                 case PrintTypeKind.XSection_InputDataList:
                     {
-                        obj = new HeaderItemInfo[]
+                        headerList = new HeaderItemInfo[]
                         {
                             new HeaderItemInfo()
                             {
@@ -879,7 +879,7 @@ namespace ObveDex.Mobile.App
                     break;
             }
 
-            m_MainHeaderList = obj;
+            m_MainHeaderList = headerList;
 
         }
         internal int GetMaximamDataNumber(PrintData data)

@@ -310,7 +310,7 @@ namespace ObveDex.Mobile.App
         private void InitializePictureBox()
         {
             picBoxPrintArea.Size = m_data.GetControlSize(m_data.Landscape, this.picBoxPrintArea.Size);
-            int x = m_data.GetPictureBoxLoacationX(m_data.Landscape, this.Size.Width);
+            int x = m_data.GetPictureBoxLocationX(m_data.Landscape, this.Size.Width);
             picBoxPrintArea.Location = new Point(x, picBoxPrintArea.Location.Y);
         }
 

@@ -148,7 +148,7 @@ namespace ObveDex.Mobile.App
                     InitializeProfileList();
                     break;
                 case PrintType.XSection:
-                    InitializeAllXectionList();
+                    InitializeAllXSectionList();
                     InitializeEachXSectionList();
                     break;
             }
@@ -156,7 +156,7 @@ namespace ObveDex.Mobile.App
 
         private void InitializeCoordinateList()
         {
-            CoordinateList = GetSurveryCoordinateList();
+            CoordinateList = GetSurveyCoordinateList();
         }
         private void InitializeIntermediatePntList(List<IntermediatePnt> IntermediatePntList, List<Brake> BrakePntList)
         {
@@ -283,7 +283,7 @@ namespace ObveDex.Mobile.App
             ProfileList = PVIPnt.GetPVIPntList(this.DataCenter);
         }
 
-        private void InitializeAllXectionList()
+        private void InitializeAllXSectionList()
         {
             m_AllXSectionList = XSectionControlEx.GetGlobalXSectionDataList();
         }
@@ -472,7 +472,7 @@ namespace ObveDex.Mobile.App
         {
             return 100.0 / DispResolution;
         }
-        internal float GetDesktopResFor94Dpi(int currentDpi)
+        internal float GetDesktopResFor96Dpi(int currentDpi)
         {
             if (currentDpi == 0)
             {
@@ -568,7 +568,7 @@ namespace ObveDex.Mobile.App
             return rect;
         }
 
-        private bool IsValidRectParam(int CurrentScale, int OriginalScale, Size PictureBoxSize, double ratioPicBoxBoxWDivByBitmapW)
+        private bool IsValidRectParam(int CurrentScale, int OriginalScale, Size PictureBoxSize, double ratioPicBoxWDivByBitmapW)
         {
             if (PictureBoxSize.Width <= 0)
             {
@@ -586,7 +586,7 @@ namespace ObveDex.Mobile.App
             {
                 return false;
             }
-            if (ratioPicBoxBoxWDivByBitmapW < 0)
+            if (ratioPicBoxWDivByBitmapW < 0)
             {
                 return false;
             }
@@ -691,7 +691,7 @@ namespace ObveDex.Mobile.App
             }
         }
 
-        internal bool SetPrintArea(int scale, Rectangle printAreaRect, double ratioPicBoxBoxWDivByBitmapW)
+        internal bool SetPrintArea(int scale, Rectangle printAreaRect, double ratioPicBoxWDivByBitmapW)
         {
             if (scale <= 0)
             {
@@ -713,14 +713,14 @@ namespace ObveDex.Mobile.App
             {
                 return false;
             }
-            if (ratioPicBoxBoxWDivByBitmapW <= 0)
+            if (ratioPicBoxWDivByBitmapW <= 0)
             {
                 return false;
             }
 
-            this.PrintAreaTopLeft = BasicCalc2D.MultiplyScalerToPoint(printAreaRect.Location, 1 / ratioPicBoxBoxWDivByBitmapW);
+            this.PrintAreaTopLeft = BasicCalc2D.MultiplyScalerToPoint(printAreaRect.Location, 1 / ratioPicBoxWDivByBitmapW);
             this.PrintAreaBottomRight =
-                BasicCalc2D.MultiplyScalerToPoint(printAreaRect.Location + printAreaRect.Size, 1 / ratioPicBoxBoxWDivByBitmapW);
+                BasicCalc2D.MultiplyScalerToPoint(printAreaRect.Location + printAreaRect.Size, 1 / ratioPicBoxWDivByBitmapW);
 
             if (scale == OriginalScaleList[this.PreviewCurrentPageNum])
             {
@@ -790,7 +790,7 @@ namespace ObveDex.Mobile.App
             }
         }
 
-        internal int GetPictureBoxLoacationX(bool LandScape, int FormWidth)
+        internal int GetPictureBoxLocationX(bool LandScape, int FormWidth)
         {
             if (FormWidth < 0)
             {

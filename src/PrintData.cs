@@ -78,28 +78,28 @@ namespace ObveDex.Mobile.App
                     SetDataNumberInPageList_ParagraphStyle();
                     break;
                 default:
-                    SetDataNumberInPageList_TableStype();
+                    SetDataNumberInPageList_TableStyle();
                     break;
             }
 
             this.TotalPageNumber = m_DataNumberInPage.Count;
         }
 
-        private void SetDataNumberInPageList_TableStype()
+        private void SetDataNumberInPageList_TableStyle()
         {
-            int NumberInPage = GetListCount(ListType.MainList);
+            int DataNumber = GetListCount(ListType.MainList);
             int MaximamDataNumber = m_DrawPositionMgr.GetMaximamDataNumber(this);
             int XsectionCount = m_PrintTypeKind != PrintTypeKind.XSection_InputDataList ? 1 : m_XSectionNumberList.Count;
             
             for (int i = 0; i < XsectionCount; i++)
             {
-                for (int j = 0; j < NumberInPage / MaximamDataNumber; j++)
+                for (int j = 0; j < DataNumber / MaximamDataNumber; j++)
                 {
                     m_DataNumberInPage.Add(MaximamDataNumber);
                 }
-                if (NumberInPage % MaximamDataNumber > 0 || m_DataNumberInPage.Count == 0)
+                if (DataNumber % MaximamDataNumber > 0 || m_DataNumberInPage.Count == 0)
                 {
-                    m_DataNumberInPage.Add(NumberInPage % MaximamDataNumber);
+                    m_DataNumberInPage.Add(DataNumber % MaximamDataNumber);
                 }
             }
         }
@@ -396,7 +396,7 @@ namespace ObveDex.Mobile.App
             return rValue;
         }
 
-        internal List<SurveyCoordinate> GetSurveryCoordinateList()
+        internal List<SurveyCoordinate> GetSurveyCoordinateList()
         {
             List<SurveyCoordinate> resultList = new List<SurveyCoordinate>();
 
@@ -629,7 +629,7 @@ namespace ObveDex.Mobile.App
                 m_StringTableMgr.GetTitleItemTxt((TitleItemKind)MaxHeaderIndex) +
                 " " + m_PrintTitleList[MaxHeaderIndex].Title;
             Font ProperSizeFont =
-                m_StringTableMgr.GetProperTitleFont(e, this, MaxStrLength, m_DrawPositionMgr.GetMaxWidh_Title());
+                m_StringTableMgr.GetProperTitleFont(e, this, MaxStrLength, m_DrawPositionMgr.GetMaxWidth_Title());
 
             int titleHeaderX = m_DrawPositionMgr.GetHeaderX(e, ProperSizeFont, m_StringTableMgr, MaxStrLength);
             int titleX = m_DrawPositionMgr.GetTitleX(e, ProperSizeFont, m_StringTableMgr, titleHeaderX);
@@ -643,7 +643,7 @@ namespace ObveDex.Mobile.App
                 Point TitlePos = new Point(titleX, m_DrawPositionMgr.GetDrawCenterPos_Title(i).Y);
                 string TitleTxt =
                     m_StringTableMgr.GetShortString(e, m_PrintTitleList[i].Title,
-                        ProperSizeFont, m_DrawPositionMgr.GetMaxWidh_Title(), shortStrExt.Right);
+                        ProperSizeFont, m_DrawPositionMgr.GetMaxWidth_Title(), shortStrExt.Right);
                 DrawStringAliLeft(e, TitleTxt, ProperSizeFont, Brushes.Black, TitlePos);
             }
         }

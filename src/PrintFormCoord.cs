@@ -129,7 +129,7 @@ namespace ObveDex.Mobile.App
             try
             {
                 // 印刷データを取得する。
-                m_data.CoordinateList = m_data.GetSurveryCoordinateList();
+                m_data.CoordinateList = m_data.GetSurveyCoordinateList();
 
                 // 印刷イメージの更新
                 m_data.UpdatePrintDocument((PrintPreviewControl)this.printPreviewControlEx, this.printDocument);

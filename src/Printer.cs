@@ -89,7 +89,7 @@ namespace ObveDex.Mobile.App
 			data.DocumentName = JobInfoPrmIO.JobName;
 			data.InitialiseDirectory();
 			data.DrawPositionMgr = new DrawPositionMgr(data);
-			data.DesktopResfor96dpi = data.GetDesktopResFor94Dpi(Common.DPITool.DPI);
+			data.DesktopResfor96dpi = data.GetDesktopResFor96Dpi(Common.DPITool.DPI);
 			data.InitializeXSectSelectType();
 
 			if (data.GetListCount(ListType.MainList) == 0 && type != PrintType.Coord)

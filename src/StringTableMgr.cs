@@ -530,20 +530,20 @@ namespace ObveDex.Mobile.App
         internal string[,] CreateStringMatrix(PrintData data, ListType type)
         {
             System.Array HeaderArray = data.GetListItemArray(type);
-            string[,] stringListMaxtrix = null;
+            string[,] stringListMatrix = null;
 
             switch (type)
             {
                 case ListType.AddInfoList:
-                    stringListMaxtrix = CreateStringMatrix_AddInfo(data, HeaderArray);
+                    stringListMatrix = CreateStringMatrix_AddInfo(data, HeaderArray);
                     break;
 
                 case ListType.MainList:
-                    stringListMaxtrix = CreateStringMatrix_MainList(data, HeaderArray);
+                    stringListMatrix = CreateStringMatrix_MainList(data, HeaderArray);
                     break;
             }
 
-            return stringListMaxtrix;
+            return stringListMatrix;
         }
 
         /// <summary>
@@ -599,169 +599,169 @@ namespace ObveDex.Mobile.App
         private string[,] CreateStringMatrix_MainList(PrintData data, System.Array HeaderArray)
         {
             int RowCount = data.GetListCount(ListType.MainList);
-            string[,] stringListMaxtrix = new string[HeaderArray.GetLength(0), RowCount];
+            string[,] stringListMatrix = new string[HeaderArray.GetLength(0), RowCount];
 
             switch (data.PrintTypeKind)
             {
                 case PrintTypeKind.Coordinate_List:
-                    stringListMaxtrix = CreateStringMatrix_CoordList(data, stringListMaxtrix);
+                    stringListMatrix = CreateStringMatrix_CoordList(data, stringListMatrix);
                     break;
 
                 case PrintTypeKind.CenterLine_InputDataList:
-                    stringListMaxtrix = CreateStringMatrix_InputDataList(data, stringListMaxtrix);
+                    stringListMatrix = CreateStringMatrix_InputDataList(data, stringListMatrix);
                     break;
 
                 case PrintTypeKind.CenterLine_IntermediatePntList:
-                    stringListMaxtrix = CreateStringMatrix_IntermediatePntList(data, stringListMaxtrix);
+                    stringListMatrix = CreateStringMatrix_IntermediatePntList(data, stringListMatrix);
                     break;
 
                 case PrintTypeKind.Profile_List:
-                    stringListMaxtrix = CreateStringMatrix_ProfileList(data, stringListMaxtrix);
+                    stringListMatrix = CreateStringMatrix_ProfileList(data, stringListMatrix);
                     break;
 
                 case PrintTypeKind.XSection_AllDataList:
-                    stringListMaxtrix = CreateStringMatrix_AllXSectionList(data, stringListMaxtrix);
+                    stringListMatrix = CreateStringMatrix_AllXSectionList(data, stringListMatrix);
                     break;
 
                 case PrintTypeKind.XSection_InputDataList:
-                    stringListMaxtrix = CreateStringMatrix_XSectionInputList(data, stringListMaxtrix);
+                    stringListMatrix = CreateStringMatrix_XSectionInputList(data, stringListMatrix);
                     break;
             }
 
-            return stringListMaxtrix;
+            return stringListMatrix;
         }
 
         /// <summary>
         /// 2次元目の文字列配列を作成：座標リスト
         /// </summary>
         /// <param name="data"></param>
-        /// <param name="stringListMaxtrix"></param>
+        /// <param name="stringListMatrix"></param>
         /// <returns></returns>
-        private string[,] CreateStringMatrix_CoordList(PrintData data, string[,] stringListMaxtrix)
+        private string[,] CreateStringMatrix_CoordList(PrintData data, string[,] stringListMatrix)
         {
             for (int i = 0; i < data.GetListCount(ListType.MainList); i++)
             {
                 // 点名
-                stringListMaxtrix[0, i] = data.CoordinateList[i].PointName;
+                stringListMatrix[0, i] = data.CoordinateList[i].PointName;
                 // コード
-                stringListMaxtrix[4, i] = data.CoordinateList[i].PointCode;
+                stringListMatrix[4, i] = data.CoordinateList[i].PointCode;
                 // 点種
-                stringListMaxtrix[5, i] = GetPointTypeTxt(data.CoordinateList[i].Type);
+                stringListMatrix[5, i] = GetPointTypeTxt(data.CoordinateList[i].Type);
 
                 if (data.CoordListOrder == 0) // X,Y,Z
                 {
                     if (data.Order == 0)
                     {
                         // X
-                        stringListMaxtrix[1, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.N, false);
+                        stringListMatrix[1, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.N, false);
                         // Y
-                        stringListMaxtrix[2, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.E, false);
+                        stringListMatrix[2, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.E, false);
                         // Z
-                        stringListMaxtrix[3, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.Z, false);
+                        stringListMatrix[3, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.Z, false);
                     }
                     else
                     {
                         // X
-                        stringListMaxtrix[1, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.E, false);
+                        stringListMatrix[1, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.E, false);
                         // Y
-                        stringListMaxtrix[2, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.N, false);
+                        stringListMatrix[2, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.N, false);
                         // Z
-                        stringListMaxtrix[3, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.Z, false);
+                        stringListMatrix[3, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.Z, false);
                     }
                 }
                 else if (data.Order == 0)
                 {
                     // Z
-                    stringListMaxtrix[1, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.Z, false);
+                    stringListMatrix[1, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.Z, false);
                     // X
-                    stringListMaxtrix[2, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.N, false);
+                    stringListMatrix[2, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.N, false);
                     // Y
-                    stringListMaxtrix[3, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.E, false);
+                    stringListMatrix[3, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.E, false);
                 }
                 else
                 {
                     // Z
-                    stringListMaxtrix[1, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.Z, false);
+                    stringListMatrix[1, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.Z, false);
                     // Y
-                    stringListMaxtrix[2, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.E, false);
+                    stringListMatrix[2, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.E, false);
                     // X
-                    stringListMaxtrix[3, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.N, false);
+                    stringListMatrix[3, i] = AppResources.ToString(data.CoordinateList[i].Coordinate.N, false);
                 }
             }
 
-            return stringListMaxtrix;
+            return stringListMatrix;
         }
 
         /// <summary>
         /// 2次元目の文字列配列を作成：中心線入力
         /// </summary>
         /// <param name="data"></param>
-        /// <param name="stringListMaxtrix"></param>
+        /// <param name="stringListMatrix"></param>
         /// <returns></returns>
-        private string[,] CreateStringMatrix_InputDataList(PrintData data, string[,] stringListMaxtrix)
+        private string[,] CreateStringMatrix_InputDataList(PrintData data, string[,] stringListMatrix)
         {
             for (int i = 0; i < data.GetListCount(ListType.MainList); i++)
             {
                 // 項目番号
-                stringListMaxtrix[0, i] = (i + 1) + ":  " + GetCenterLineElementTypeTxt(data.InputDataList[i].pntType);
+                stringListMatrix[0, i] = (i + 1) + ":  " + GetCenterLineElementTypeTxt(data.InputDataList[i].pntType);
                 // Bp名
-                stringListMaxtrix[1, i] = data.InputDataList[i].PointName;
+                stringListMatrix[1, i] = data.InputDataList[i].PointName;
                 // 回転方向
-                stringListMaxtrix[4, i] = GetCenterLineDirectionTypeTxt(data.InputDataList[i].directionType);
+                stringListMatrix[4, i] = GetCenterLineDirectionTypeTxt(data.InputDataList[i].directionType);
                 // Radius
-                stringListMaxtrix[5, i] = AppResources.ToString(data.InputDataList[i].Radius, false);
+                stringListMatrix[5, i] = AppResources.ToString(data.InputDataList[i].Radius, false);
                 // R始値
-                stringListMaxtrix[6, i] = AppResources.ToString(data.InputDataList[i].Radius1, false);
+                stringListMatrix[6, i] = AppResources.ToString(data.InputDataList[i].Radius1, false);
                 // A
-                stringListMaxtrix[7, i] = AppResources.ToString(data.InputDataList[i].A, false);
+                stringListMatrix[7, i] = AppResources.ToString(data.InputDataList[i].A, false);
                 // R終値
-                stringListMaxtrix[8, i] = AppResources.ToString(data.InputDataList[i].Radius2, false);
+                stringListMatrix[8, i] = AppResources.ToString(data.InputDataList[i].Radius2, false);
                 // Angle
-                stringListMaxtrix[9, i] = AppResources.ToString(data.InputDataList[i].TangentAngle);
+                stringListMatrix[9, i] = AppResources.ToString(data.InputDataList[i].TangentAngle);
                 // 要素長
-                stringListMaxtrix[10, i] = AppResources.ToString(data.InputDataList[i].Length, false);
+                stringListMatrix[10, i] = AppResources.ToString(data.InputDataList[i].Length, false);
                 // 追加距離
-                stringListMaxtrix[11, i] = AppResources.ToString(data.InputDataList[i].CumulativeDist, false);
+                stringListMatrix[11, i] = AppResources.ToString(data.InputDataList[i].CumulativeDist, false);
                 // A1
-                stringListMaxtrix[12, i] = AppResources.ToString(GetNormalDicetance((Distance?)data.InputDataList[i].A1), false);
+                stringListMatrix[12, i] = AppResources.ToString(GetNormalDistance((Distance?)data.InputDataList[i].A1), false);
                 // A2
-                stringListMaxtrix[13, i] = AppResources.ToString(GetNormalDicetance((Distance?)data.InputDataList[i].A2), false);
+                stringListMatrix[13, i] = AppResources.ToString(GetNormalDistance((Distance?)data.InputDataList[i].A2), false);
 
                 // IP種類
-                stringListMaxtrix[14, i] = GetCenterLineIpTypeTxt(data.InputDataList[i].Type);
+                stringListMatrix[14, i] = GetCenterLineIpTypeTxt(data.InputDataList[i].Type);
                 // Angle BpToIp
-                stringListMaxtrix[15, i] = AppResources.ToString(data.InputDataList[i].AngleBp2Ip);
+                stringListMatrix[15, i] = AppResources.ToString(data.InputDataList[i].AngleBp2Ip);
                 // Bp Dist IP
-                stringListMaxtrix[16, i] = AppResources.ToString(data.InputDataList[i].Dist2Ip, false);
+                stringListMatrix[16, i] = AppResources.ToString(data.InputDataList[i].Dist2Ip, false);
                 // Bp Dist IP
-                stringListMaxtrix[17, i] = AppResources.ToString(data.InputDataList[i].DistBetw2Ip, false);
+                stringListMatrix[17, i] = AppResources.ToString(data.InputDataList[i].DistBetw2Ip, false);
                 // Angle IA
-                stringListMaxtrix[18, i] = AppResources.ToString(data.InputDataList[i].IA);
+                stringListMatrix[18, i] = AppResources.ToString(data.InputDataList[i].IA);
 
                 if (data.Order == 0)
                 {
                     // X
-                    stringListMaxtrix[2, i] = AppResources.ToString(data.InputDataList[i].X, false);
+                    stringListMatrix[2, i] = AppResources.ToString(data.InputDataList[i].X, false);
                     // Y
-                    stringListMaxtrix[3, i] = AppResources.ToString(data.InputDataList[i].Y, false);
+                    stringListMatrix[3, i] = AppResources.ToString(data.InputDataList[i].Y, false);
                 }
                 else
                 {
                     // Y
-                    stringListMaxtrix[2, i] = AppResources.ToString(data.InputDataList[i].Y, false);
+                    stringListMatrix[2, i] = AppResources.ToString(data.InputDataList[i].Y, false);
                     // X
-                    stringListMaxtrix[3, i] = AppResources.ToString(data.InputDataList[i].X, false);
+                    stringListMatrix[3, i] = AppResources.ToString(data.InputDataList[i].X, false);
                 }
             }
 
-            return stringListMaxtrix;
+            return stringListMatrix;
         }
 
         /// <summary>
         /// 2次元目の文字列配列を作成：中心線確定間隔リスト
         /// </summary>
         /// <param name="data"></param>
-        /// <param name="stringListMaxtrix"></param>
+        /// <param name="stringListMatrix"></param>
         /// <returns></returns>
         private string[,] CreateStringMatrix_IntermediatePntList(PrintData data, string[,] stringListMatrix)
         {
@@ -805,7 +805,7 @@ namespace ObveDex.Mobile.App
         /// 2次元目の文字列配列を作成：縦断リスト
         /// </summary>
         /// <param name="data"></param>
-        /// <param name="stringListMaxtrix"></param>
+        /// <param name="stringListMatrix"></param>
         /// <returns></returns>
         private string[,] CreateStringMatrix_ProfileList(PrintData data, string[,] stringListMatrix)
         {
@@ -837,7 +837,7 @@ namespace ObveDex.Mobile.App
         /// 2次元目の文字列配列を作成：全展開横断リスト
         /// </summary>
         /// <param name="data"></param>
-        /// <param name="stringListMaxtrix"></param>
+        /// <param name="stringListMatrix"></param>
         /// <returns></returns>
         private string[,] CreateStringMatrix_AllXSectionList(PrintData data, string[,] stringListMatrix)
         {
@@ -858,7 +858,7 @@ namespace ObveDex.Mobile.App
         /// 2次元目の文字列配列を作成：横断入力リスト
         /// </summary>
         /// <param name="data"></param>
-        /// <param name="stringListMaxtrix"></param>
+        /// <param name="stringListMatrix"></param>
         /// <returns></returns>
         private string[,] CreateStringMatrix_XSectionInputList(PrintData data, string[,] stringListMatrix)
         {
@@ -1114,11 +1114,11 @@ namespace ObveDex.Mobile.App
 
         #region おまじない
         /// <summary>
-        /// Dertanceを返す
+        /// Distanceを返す
         /// </summary>
         /// <param name="dist"></param>
         /// <returns>読めた距離値</returns>
-        private Distance GetNormalDicetance(Distance? dist)
+        private Distance GetNormalDistance(Distance? dist)
         {
             if (dist == null)
             {

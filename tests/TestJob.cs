@@ -38,7 +38,7 @@ namespace ObveDex.Mobile.App.Tests
             data.DocumentName = JobInfoPrmIO.JobName;
             data.InitialiseDirectory();
             data.DrawPositionMgr = new DrawPositionMgr(data);
-            data.DesktopResfor96dpi = data.GetDesktopResFor94Dpi(DPITool.DPI);
+            data.DesktopResfor96dpi = data.GetDesktopResFor96Dpi(DPITool.DPI);
             data.InitializeXSectSelectType();
             return data;
         }
