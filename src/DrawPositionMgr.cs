@@ -291,16 +291,14 @@ namespace ObveDex.Mobile.App
         }
         internal Point GetLeftBottomPoint(int DataNumber, ListType type)
         {
-            Point Pnt = new Point();
-            Pnt = this.GetDrawPos_HeaderLine(0, type);
+            Point Pnt = this.GetDrawPos_HeaderLine(0, type);
             Pnt.Y = Pnt.Y + DrawPositionMgr.MarginListY * (DataNumber + 1);
             return Pnt;
         }
         internal Point GetRightBottomPoint(PrintData data, int DataNumber, ListType type)
         {
             int Number = data.GetListItemArray(type).GetLength(0);
-            Point Pnt = new Point();
-            Pnt = this.GetDrawPos_HeaderLine(Number, type);
+            Point Pnt = this.GetDrawPos_HeaderLine(Number, type);
             Pnt.Y = Pnt.Y + DrawPositionMgr.MarginListY * (DataNumber + 1);
             return Pnt;
         }
@@ -312,7 +310,6 @@ namespace ObveDex.Mobile.App
         }
         internal void GetPortraitStartEndPoint(int HeaderIndex, int DataNumber, ListType type, out System.Drawing.Point startPnt, out System.Drawing.Point endPoint)
         {
-            startPnt = new Point();
             endPoint = new Point();
             startPnt = GetDrawPos_HeaderLine(HeaderIndex, type);
             endPoint.X = startPnt.X;
@@ -375,7 +372,7 @@ namespace ObveDex.Mobile.App
 
         #endregion
 
-        #region "A-3-2　追加情報 PrintData.InputDataList：測量データ入力値のリスト"
+        #region "PrintData.InputDataList：測量データ入力値のリスト"
         internal StringAlignment GetAlignmentStyle_ParagraphStyle(CenterLineInputListItem HeaderItem)
         {
             return AlignmentInfo_ParagraphStyle[(int)HeaderItem];
@@ -410,7 +407,7 @@ namespace ObveDex.Mobile.App
             int Number = this.GetParagraphNumber(data, data.InputDataList[DataNumber].pntType, HeaderItem);
             Point Pnt = new Point()
             {
-                X = (int)HeaderItem == 0 ? DrawStartPntPosX : DrawItemValuePosX,// 属性値
+                X = HeaderItem == CenterLineInputListItem.ElementType ? DrawStartPntPosX : DrawItemValuePosX,// 属性値
                 Y = DrawItemY + (kugiri + Number) * DrawPositionMgr.MarginListY,// 段落追加分を加算する
             };
             return Pnt;
@@ -423,7 +420,7 @@ namespace ObveDex.Mobile.App
         }
         internal bool ShouldBeDraw(PrintData data, CenterLineInputPnt ElementData, CenterLineInputListItem HeaderItem)
         {
-            if ((int)HeaderItem == 0) // PointName  0
+            if (HeaderItem == CenterLineInputListItem.ElementType)
             {
                 return true;
             }
@@ -432,7 +429,7 @@ namespace ObveDex.Mobile.App
         }
         private int GetParagraphNumber(PrintData data, ElementType ElementType, CenterLineInputListItem HeaderItem)
         {
-            if ((int)HeaderItem == 0)   // PointName
+            if (HeaderItem == CenterLineInputListItem.ElementType)
             {
                 return 0;
             }

@@ -410,7 +410,7 @@ namespace ObveDex.Mobile.App
         /// <param name="CursorPos"></param>
         private void MovePrintAreaRect(Point CursorPos)
         {
-            Rectangle NextArea = new Rectangle();
+            Rectangle NextArea;
             if (m_data.CanMovePrintAreaRect(m_StartPos, CursorPos, m_PrintArea, picBoxPrintArea, out NextArea))
             {
                 m_PrintArea = NextArea;

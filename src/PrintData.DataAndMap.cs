@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using ObveDex.Mobile.App;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using ObveDex.Mobile.App;
 using ObveDex.Mobile.Cad;
 using ObveDex.Mobile.Common;
 using ObveDex.Mobile.Common.Calculation;
@@ -107,7 +106,6 @@ namespace ObveDex.Mobile.App
         {
             int DataNumber = GetListCount(ListType.MainList);
             int NeedLineNumber = 0;
-            int PageCount = 0;
             int EndIndex = 0;
             int MaximamDataNumber = m_DrawPositionMgr.GetMaximamDataNumber(this);
 
@@ -119,7 +117,6 @@ namespace ObveDex.Mobile.App
                     m_DataNumberInPage.Add(i - EndIndex);
                     i--;
                     NeedLineNumber = 0;
-                    PageCount++;
                     EndIndex = i + 1;
                 }
             }
@@ -676,8 +673,7 @@ namespace ObveDex.Mobile.App
             {
                 Point drawDataPos = m_DrawPositionMgr.GetDrawPos_HeaderTxt(HeaderItem, type);
                 String DataStr = m_StringTableMgr.GetHeaderText_TableStyle(this, type, HeaderItem);
-                StringAlignment alignmentNear = StringAlignment.Center;
-                DrawString(e, DataStr, m_ListFont, alignmentNear, Brushes.Black, drawDataPos);
+                DrawString(e, DataStr, m_ListFont, StringAlignment.Center, Brushes.Black, drawDataPos);
             }
         }
         private void PrintPage_DataList(PrintPageEventArgs e, ListType type)
@@ -764,10 +760,7 @@ namespace ObveDex.Mobile.App
 
             //明細横線描画
             Point DataLineStart;
-            DataLineStart = new Point(0, 0);
-
             Point DataLineEnd;
-            DataLineEnd = new Point(0, 0);
 
             for (int i = 0; i < TotaldataNum; i++)
             {
@@ -783,8 +776,8 @@ namespace ObveDex.Mobile.App
 
         private void PrintPage_PortraitLine(PrintPageEventArgs e, int DataNumber, ListType type)
         {
-            Point PortraitStart; PortraitStart = new Point(0, 0);
-            Point PortraitEnd; PortraitEnd = new Point(0, 0);
+            Point PortraitStart;
+            Point PortraitEnd;
 
             Array HeaderItemList = GetListItemArray(type);
             foreach (int headerItem in HeaderItemList)

@@ -83,14 +83,8 @@ namespace ObveDex.Mobile.App
                 // 画面遷移
                 using (var form = new SortPrmSettingsForm(m_data.DataCenter))
                 {
-                    var sortData = new SortPrmSettingsForm.SortItemData();
-
-                    form.SortItem = sortData;
-
-                    var pointType = CoordSelectModule.Type.None;
-
-                    pointType = CoordSelectModule.Type.Coordinate;
-                    form.SearchPointType = pointType;
+                    form.SortItem = new SortPrmSettingsForm.SortItemData();
+                    form.SearchPointType = CoordSelectModule.Type.Coordinate;
                     // 詳細設定画面を表示する。
                     if (DialogResult.OK == form.ShowDialog())
                     {
@@ -101,7 +95,7 @@ namespace ObveDex.Mobile.App
                         m_data.UpdateBmpAndScale(roadCadControl);
 
                         // 印刷イメージの更新
-                        m_data.UpdatePrintDocument((PrintPreviewControl)printPreviewControlEx, printDocument);
+                        m_data.UpdatePrintDocument(printPreviewControlEx, printDocument);
                     }
 
                     // 「縮尺設定する」ボタンの表示/非表示設定
@@ -132,7 +126,7 @@ namespace ObveDex.Mobile.App
                 m_data.CoordinateList = m_data.GetSurveyCoordinateList();
 
                 // 印刷イメージの更新
-                m_data.UpdatePrintDocument((PrintPreviewControl)this.printPreviewControlEx, this.printDocument);
+                m_data.UpdatePrintDocument(this.printPreviewControlEx, this.printDocument);
             }
             catch (Exception exc)
             {
@@ -168,7 +162,7 @@ namespace ObveDex.Mobile.App
             m_data.UpdateBmpAndScale(roadCadControl);
 
             // 印刷イメージの更新
-            m_data.UpdatePrintDocument((PrintPreviewControl)this.printPreviewControlEx, this.printDocument);
+            m_data.UpdatePrintDocument(this.printPreviewControlEx, this.printDocument);
 
             button_Third.Enabled = m_data.MapScaleList.Count > 0 && m_data.MapScaleList[0] != 0;
         }
@@ -210,7 +204,7 @@ namespace ObveDex.Mobile.App
                 m_data.radioBtnPaperDirectionCheckedChanged(radioBtnLandscape.Checked, this.roadCadControl, printDocument);
 
                 // 印刷イメージの更新
-                m_data.UpdatePrintDocument((PrintPreviewControl)this.printPreviewControlEx, this.printDocument);
+                m_data.UpdatePrintDocument(this.printPreviewControlEx, this.printDocument);
             }
             catch (Exception exc)
             {

@@ -455,7 +455,7 @@ namespace ObveDex.Mobile.App
                     {
                         strResult = CenterLineInputHeaderNE[HeaderItem];
                     }
-                    if (data.HolizontalInputMethod == HorizontalMethod.Element && HeaderItem == 1)
+                    if (data.HolizontalInputMethod == HorizontalMethod.Element && HeaderItem == (int)CenterLineInputListItem.PointName)
                     {
                         strResult = Resources.ElementPointName + " = ";
                     }
@@ -510,7 +510,7 @@ namespace ObveDex.Mobile.App
                 strResult = CenterLineInputHeaderNE[HeaderItem];
             }
 
-            if (data.HolizontalInputMethod == HorizontalMethod.Element && HeaderItem == 1 && DataNumber != 0)
+            if (data.HolizontalInputMethod == HorizontalMethod.Element && HeaderItem == (int)CenterLineInputListItem.PointName && DataNumber != 0)
             {
                 strResult = Resources.ElementPointName + " = ";
             }
@@ -909,60 +909,49 @@ namespace ObveDex.Mobile.App
         /// <returns>文字列</returns>
         private string GetPointTypeTxt(int pointTypeVal)
         {
-            string str;
-
             if (pointTypeVal == 0)
             {
-                str = Resources.UndefinedType;
-                return str;
+                return Resources.UndefinedType;
             }
 
             if (CheckPointTypeBit(pointTypeVal, 1))
             {
-                str = Resources.ControlPoint;
-                return str;
+                return Resources.ControlPoint;
             }
 
             if (CheckPointTypeBit(pointTypeVal, 2))
             {
-                str = Resources.BenchMarkPoint;
-                return str;
+                return Resources.BenchMarkPoint;
             }
 
             if (CheckPointTypeBit(pointTypeVal, 4)) //下側要素点
             {
-                str = Resources.ElementPoint;
-                return str;
+                return Resources.ElementPoint;
             }
 
             if (CheckPointTypeBit(pointTypeVal, 16)) //下側要素点
             {
-                str = Resources.ElementPoint;
-                return str;
+                return Resources.ElementPoint;
             }
 
             if (CheckPointTypeBit(pointTypeVal, 8)) //IP点
             {
-                str = Resources.IPPoint;
-                return str;
+                return Resources.IPPoint;
             }
 
             if (CheckPointTypeBit(pointTypeVal, 32)) //計算点
             {
-                str = Resources.MeasurePoint;
-                return str;
+                return Resources.MeasurePoint;
             }
 
             if (CheckPointTypeBit(pointTypeVal, 64)) //杭打設点
             {
-                str = Resources.StakeoutPoint;
-                return str;
+                return Resources.StakeoutPoint;
             }
 
             if (CheckPointTypeBit(pointTypeVal, 256))
             {
-                str = Resources.CalculatedPoint;
-                return str;
+                return Resources.CalculatedPoint;
             }
 
             return "";
@@ -1014,8 +1003,6 @@ namespace ObveDex.Mobile.App
         /// <returns></returns>
         internal Font GetProperTitleFont(PrintPageEventArgs e, PrintData data, string str, int nMaximamLen)
         {
-            Font font = data.m_TitleFontList[0];
-
             int i = 0;
             while (MeasureString(e, str, data.m_TitleFontList[i]).Width > nMaximamLen)
             {
@@ -1027,7 +1014,7 @@ namespace ObveDex.Mobile.App
                 }
             }
 
-            return font = data.m_TitleFontList[i];
+            return data.m_TitleFontList[i];
         }
 
         /// <summary>
