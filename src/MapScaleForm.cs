@@ -383,7 +383,9 @@ namespace ObveDex.Mobile.App
                 LabelPrintTarget.Text += m_data.AllXSectionList[m_data.XSectionNumberList[m_data.PreviewCurrentPageNum]].XSectionName;
             }
 
-            SizeF LabelPrintTarget_TextSize = this.CreateGraphics().MeasureString(LabelPrintTarget.Text, this.Font);
+            Graphics g = this.CreateGraphics();
+            SizeF LabelPrintTarget_TextSize = g.MeasureString(LabelPrintTarget.Text, this.Font);
+            g.Dispose();
             LabelPrintTarget.Location = new Point(picBoxPrintArea.Location.X + (picBoxPrintArea.Width - (int)LabelPrintTarget_TextSize.Width) / 2, LabelPrintTarget.Location.Y);
         }
 
